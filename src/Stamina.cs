@@ -67,8 +67,8 @@ public class Stamina : MonoBehaviour {
 	{
 		if (canGetBonus) {
 			// Marks the slot being claimed before dayCount advances; dayCount 0 marks slot 0,
-			// dayCount 6 marks slot 6.
-			imalock [dayCount].gameObject.SetActive (true);
+			// dayCount 6 marks slot 6, and dayCount 7, after a week, marks slot 0 again.
+			imalock [dayCount % 7].gameObject.SetActive (true);
 			dayCount++;
 			// After day 7 the cycle wraps to day 1. Example: dayCount 7 becomes 8, then is reset
 			// to 1.
@@ -281,7 +281,7 @@ public class Stamina : MonoBehaviour {
 					canGetBonus = true;
 					btnClam.SetActive (true);
 					textCDBonus.gameObject.SetActive (false);
-					partical.anchoredPosition = day [PlayerPrefs.GetInt ("DAYCOUNT")].rectTransform.anchoredPosition;
+					partical.anchoredPosition = day [PlayerPrefs.GetInt ("DAYCOUNT") % 7].rectTransform.anchoredPosition;
 				} else {
 					canGetBonus = false;
 					// While waiting, the highlight stays on the day already claimed, one slot
