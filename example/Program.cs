@@ -83,7 +83,8 @@ public static class Program
 	{
 		Stamina s = scene.stamina;
 		Console.WriteLine ("active: " + string.Join (" ", scene.objects.Where (o => o.activeInHierarchy).Select (o => o.name)));
-		foreach (Text text in new[] { s.textCDBonus, s.textPoint, scene.mission.textTime }.Concat (scene.uiQuest.textQuest).Where (t => t.gameObject.activeInHierarchy)) {
+		Text[] texts = { s.textCDBonus, s.textPoint, scene.mission.textTime };
+		foreach (Text text in texts.Concat (scene.uiQuest.textQuest).Where (t => t.gameObject.activeInHierarchy)) {
 			Console.WriteLine ("  " + text.gameObject.name + ": " + text.text);
 		}
 		Console.WriteLine ("  highlight: " + s.partical.anchoredPosition.x + "," + s.partical.anchoredPosition.y + "  bar: " + s.line2.fillAmount
