@@ -34,7 +34,8 @@ public static class Program
 		switch (word [0]) {
 		case "press":
 		case "release":
-			GameObject button = scene.objects.Find (o => o.name == "btn" + word [1] && o.activeInHierarchy);
+			GameObject button = scene.objects.Find (o => o.name == "btn" + word [1] && o.transform.parent == scene.input.transform
+				&& o.activeInHierarchy);
 			if (button == null) {
 				Console.WriteLine ("no visible button " + word [1]);
 			} else {
