@@ -56,6 +56,9 @@ public class Stamina : MonoBehaviour {
 			// Minutes and Seconds are shown, so a gap of a day or more would lose the day part.
 			x = DayNext.Subtract (DateTime.UtcNow);
 			textCDBonus.text = x.Hours.ToString("00") + " : " + x.Minutes.ToString("00") + " : " + x.Seconds.ToString("00");
+			if (x <= TimeSpan.Zero) {
+				this.checkDailyBonus ();
+			}
 		}
 	}
 
