@@ -27,8 +27,6 @@ public class Stamina : MonoBehaviour {
 	public TimeSpan x;
 	public Text textCDBonus; 
 	public bool canGetBonus;
-	private TimeSpan timex;
-	private DateTime timeFree;
 
 	void Awake ()
 	{
