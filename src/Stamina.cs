@@ -23,7 +23,7 @@ public class Stamina : MonoBehaviour {
 
 	public string[] Quest;
 	private int dayCount = 0;
-	private DateTime DayLate,DayNext;
+	private DateTime lastDay,nextDay;
 	public TimeSpan x;
 	public Text textCDBonus; 
 	public bool canGetBonus;
@@ -45,14 +45,14 @@ public class Stamina : MonoBehaviour {
 		{
 			// The stored string is parsed back with the current culture; it was written with
 			// DateTime.ToString, so both sides must use the same culture or the parse can fail.
-			DayLate = Convert.ToDateTime (PlayerPrefs.GetString ("lastDay"));
+			lastDay = Convert.ToDateTime (PlayerPrefs.GetString ("lastDay"));
 			// Truncating to midnight means the next reward unlocks at the following midnight, not
 			// 24 hours after the claim.
-			DayLate = new DateTime (DayLate.Year, DayLate.Month, DayLate.Day,0,0,0);
-			DayNext = DayLate.Add (new TimeSpan (1, 0, 0, 0));
+			lastDay = new DateTime (lastDay.Year, lastDay.Month, lastDay.Day,0,0,0);
+			nextDay = lastDay.Add (new TimeSpan (1, 0, 0, 0));
 			// Compared against UtcNow, so the countdown reaches zero at midnight UTC. Only Hours,
 			// Minutes and Seconds are shown, so a gap of a day or more would lose the day part.
-			x = DayNext.Subtract (DateTime.UtcNow);
+			x = nextDay.Subtract (DateTime.UtcNow);
 			textCDBonus.text = x.Hours.ToString("00") + " : " + x.Minutes.ToString("00") + " : " + x.Seconds.ToString("00");
 			if (x <= TimeSpan.Zero) {
 				this.checkDailyBonus ();
@@ -271,9 +271,9 @@ public class Stamina : MonoBehaviour {
 				textCDBonus.gameObject.SetActive (false);
 			} 
 			else {
-				DayLate = Convert.ToDateTime (PlayerPrefs.GetString ("lastDay"));
-				DayLate = new DateTime (DayLate.Year, DayLate.Month, DayLate.Day,0,0,0);
-				x = DateTime.UtcNow.Subtract (DayLate);
+				lastDay = Convert.ToDateTime (PlayerPrefs.GetString ("lastDay"));
+				lastDay = new DateTime (lastDay.Year, lastDay.Month, lastDay.Day,0,0,0);
+				x = DateTime.UtcNow.Subtract (lastDay);
 				dayCount = PlayerPrefs.GetInt ("DAYCOUNT");
 				Debug.Log (x.TotalDays);
 				// Days are measured from lastDay's midnight. A claim at 23:00 opens again one hour
