@@ -112,10 +112,9 @@ public class Stamina : MonoBehaviour {
 				imalock [5].gameObject.SetActive (true);
 				break;
 			case 7:
-				// Random.Range with ints excludes 100, so a is 0..99; values 51..99 set PetI and
+				// Random.Range with ints excludes 100, so it gives 0..99; values 51..99 set PetI and
 				// 0..50 set PetF.
-				int a = UnityEngine.Random.Range (0, 100);
-				if (a > 50) {
+				if (UnityEngine.Random.Range (0, 100) > 50) {
 					PlayerPrefs.SetInt ("PetI", 2);
 				} else {
 					PlayerPrefs.SetInt ("PetF", 2);
