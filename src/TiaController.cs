@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class TiaController : MonoBehaviour
 {
-    private float x;
+    private float tilt;
     public float angle;
     public GameObject guong;
     public GameObject guong2;
@@ -22,10 +22,10 @@ public class TiaController : MonoBehaviour
     void Update()
     {
         // Tilt in degrees is local X times angle; e.g. x=0.5, angle=30 gives 15 degrees about Z.
-        x = (transform.localPosition.x * angle);
+        tilt = (transform.localPosition.x * angle);
 
-        Quaternion target = Quaternion.Euler(0, 0, x);
-        Quaternion target2 = Quaternion.Euler(0, 0, 2*x);
+        Quaternion target = Quaternion.Euler(0, 0, tilt);
+        Quaternion target2 = Quaternion.Euler(0, 0, 2*tilt);
 
         // Dampen towards the target rotation
         guong.transform.rotation = Quaternion.Slerp(guong.transform.rotation, target,
